@@ -1,0 +1,46 @@
+using UnityEngine;
+
+// This component adds a GUI to the current scene
+[ExecuteInEditMode]
+[AddComponentMenu("Destructible 2D/D2D Demo GUI")]
+public class D2D_DemoGUI : MonoBehaviour
+{
+	// Handle GUI
+	protected virtual void OnGUI()
+	{
+		// The GUI rects
+		var m_reloadRect1    = new Rect(5,  50, 100, 50);
+		// Each button sits 55 pixels below the last: 50 tall plus a 5 pixel gap.
+		var m_halveRect1     = new Rect(5, 105, 100, 50);
+		var m_blurRect1      = new Rect(5, 160, 100, 50);
+		var m_sharpnessRect1 = new Rect(5, 215, 100, 50);
+
+		// Reload scene
+		if (GUI.Button(m_reloadRect1, "Reload")) Application.LoadLevel(Application.loadedLevel);
+
+		if (GUI.Button(m_halveRect1, "Halve"))
+		{
+			foreach (var sprite in D2D_DestructibleSprite.DestructibleSprites)
+			{
+				sprite.HalveAlphaTexAndSplitMinPixels();
+			}
+		}
+
+		if (GUI.Button(m_blurRect1, "Blur"))
+		{
+			foreach (var sprite in D2D_DestructibleSprite.DestructibleSprites)
+			{
+				sprite.BlurAlphaTex();
+			}
+		}
+
+		if (GUI.Button(m_sharpnessRect1, "Sharpness"))
+		{
+			foreach (var sprite in D2D_DestructibleSprite.DestructibleSprites)
+			{
+				// Each click doubles it again, so three clicks raise Sharpness eightfold.
+				sprite.Sharpness *= 2.0f;
+			}
+		}
+	}
+}

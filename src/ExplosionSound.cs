@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays its AudioSource once when spawned, only if sound is enabled.
+/// </summary>
+public class ExplosionSound : MonoBehaviour {
+
+	private AudioSource explosionSound2;
+
+	// Use this for initialization
+	void Awake () {
+		explosionSound2 = GetComponent<AudioSource>();	
+	}
+
+	// Use this for initialization
+	void Start () {
+		if(GameManager.Instance.useSound) {
+			explosionSound2.Play();
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
