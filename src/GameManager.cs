@@ -100,7 +100,7 @@ public class GameManager : MonoBehaviour, IStoreListener
 		}
 		switch (pAdType) {
 		case ADTYPE.CHARTBOOST:
-			if(Chartboost.isInitialized())
+			if(WWWUseChartBoost && Chartboost.isInitialized())
 				Chartboost.showInterstitial (CBLocation.HomeScreen);
 			break;
 		case ADTYPE.UNITY:
@@ -113,6 +113,10 @@ public class GameManager : MonoBehaviour, IStoreListener
 	}
 
 	public void ShowBanner(bool pVisible) {
+		if (pVisible && WWWUseAdmob)
+			Advertisement.Banner.Show ();
+		else
+			Advertisement.Banner.Hide ();
 	}
 
 	public void BuyAdFree() {
@@ -573,6 +577,7 @@ public class GameManager : MonoBehaviour, IStoreListener
 		if (firstStart) {
 			Chartboost.cacheInterstitial(CBLocation.HomeScreen);
 			Chartboost.cacheInPlay (CBLocation.HomeScreen);
+			StartCoroutine (GetWWWInfo ());
 		}
 
 		GetMusic ();
@@ -626,11 +631,13 @@ public class GameManager : MonoBehaviour, IStoreListener
 	}
 
 	/// <summary>
-	/// Destroyes next instances of this object.
+	/// Keeps the first instance and destroyes next instances of this object.
 	/// </summary>
 
 	public void Awake() {
 		DontDestroyOnLoad (this);
+		if (_instance == null)
+			_instance = this;
 			
 		if (_instance != this) {
 			Destroy(gameObject);
@@ -712,7 +719,7 @@ public class GameManager : MonoBehaviour, IStoreListener
 			case GameState.GAME:
 				if (CCLevelController.Instance().levelState == LevelState.PAUSE) {
 					CCLevelController.Instance().MakePause(false);
-				} else if (CCLevelController.Instance().levelState == LevelState.GAME) {
+				} else if (CCLevelController.Instance().levelState == LevelState.PLAY) {
 					CCLevelController.Instance().MakePause(true);
 				}
 				break;
