@@ -10,7 +10,6 @@ public class ObjectTests : World
 		return GameObject.Find(pName).GetComponent<PElevator>().elevator.transform.position.y;
 	}
 
-
 	static void Button(string pName, bool pDown)
 	{
 		Find<IButton>(pName).OnButton(pDown);
