@@ -32,6 +32,18 @@ public static class Scenes
 		Application.LoadLevel("World_" + pWorld + "_Level_" + pLevel);
 	}
 
+	// The shown UI button of that name is tapped.
+	public static void Tap(string pButton)
+	{
+		UnityEngine.Object.FindObjectsOfType<Button>().First(b => b.gameObject.name == pButton).onClick.Invoke();
+	}
+
+	// The physics' collision report: pBy hits the brick at that relative speed.
+	public static void Hit(float pSpeed, string pBy = "WreckingBall")
+	{
+		GameObject.Find("Brick").SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find(pBy), new Vector2(0, pSpeed)));
+	}
+
 	static void Menu()
 	{
 		GameManager manager = Make("000_GameManager").AddComponent<GameManager>();
@@ -202,11 +214,10 @@ public static class Program
 			Engine.Frame();
 			break;
 		case "tap":
-			UnityEngine.Object.FindObjectsOfType<Button>().First(b => b.gameObject.name == pWords[1]).onClick.Invoke();
+			Scenes.Tap(pWords[1]);
 			break;
 		case "hit":
-			Collision2D hit = new Collision2D(GameObject.Find("WreckingBall"), new Vector2(float.Parse(pWords[1]), 0));
-			GameObject.Find("Brick").SendMessage("OnCollisionEnter2D", hit);
+			Scenes.Hit(float.Parse(pWords[1]));
 			Engine.Frame();
 			break;
 		case "press":

@@ -1,8 +1,6 @@
 using System;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in and the game's singletons are static: the tests run one at a time.
@@ -65,12 +63,12 @@ public abstract class World
 
 	protected static void Tap(string pButton)
 	{
-		UnityEngine.Object.FindObjectsOfType<Button>().First(b => b.gameObject.name == pButton).onClick.Invoke();
+		Scenes.Tap(pButton);
 	}
 
 	protected static void Hit(float pSpeed, string pBy = "WreckingBall")
 	{
-		GameObject.Find("Brick").SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find(pBy), new Vector2(0, pSpeed)));
+		Scenes.Hit(pSpeed, pBy);
 		Frames(1);
 	}
 
