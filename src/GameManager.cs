@@ -277,10 +277,11 @@ public class GameManager : MonoBehaviour, IStoreListener
 
 	//Load the ad settings from the web
 	IEnumerator GetWWWInfo() {
-		WWW www = new WWW (url);
-		yield return www;
+		using (WWW www = new WWW (url)) {
+			yield return www;
 
-		LoadWWWInfo (www.text);
+			LoadWWWInfo (www.text);
+		}
 	}
 
 	static string[] GetLines(string pTextAsset) {

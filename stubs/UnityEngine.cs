@@ -210,7 +210,7 @@ namespace UnityEngine
 
 	// Reads the url at once: a file:// url from disk, any other over HTTP; the text stays empty when
 	// it can't be read.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public string text = "";
 
@@ -225,6 +225,11 @@ namespace UnityEngine
 			{
 				Debug.Log("WWW " + pUrl + ": " + e.Message);
 			}
+		}
+
+		// The download is read whole in the constructor: nothing is left to release.
+		public void Dispose()
+		{
 		}
 	}
 
