@@ -5,17 +5,17 @@ using UnityEngine;
 /// </summary>
 public class ExplosionSound : MonoBehaviour {
 
-	private AudioSource explosionSound2;
+	private AudioSource explosionSound;
 
 	// Use this for initialization
 	void Awake () {
-		explosionSound2 = GetComponent<AudioSource>();	
+		explosionSound = GetComponent<AudioSource>();	
 	}
 
 	// Use this for initialization
 	void Start () {
 		if(GameManager.Instance.useSound) {
-			explosionSound2.Play();
+			explosionSound.Play();
 		}
 	}
 	
