@@ -9,16 +9,16 @@ public class D2D_DemoGUI : MonoBehaviour
 	protected virtual void OnGUI()
 	{
 		// The GUI rects
-		var m_reloadRect1    = new Rect(5,  50, 100, 50);
+		var reloadRect    = new Rect(5,  50, 100, 50);
 		// Each button sits 55 pixels below the last: 50 tall plus a 5 pixel gap.
-		var m_halveRect1     = new Rect(5, 105, 100, 50);
-		var m_blurRect1      = new Rect(5, 160, 100, 50);
-		var m_sharpnessRect1 = new Rect(5, 215, 100, 50);
+		var halveRect     = new Rect(5, 105, 100, 50);
+		var blurRect      = new Rect(5, 160, 100, 50);
+		var sharpnessRect = new Rect(5, 215, 100, 50);
 
 		// Reload scene
-		if (GUI.Button(m_reloadRect1, "Reload")) Application.LoadLevel(Application.loadedLevel);
+		if (GUI.Button(reloadRect, "Reload")) Application.LoadLevel(Application.loadedLevel);
 
-		if (GUI.Button(m_halveRect1, "Halve"))
+		if (GUI.Button(halveRect, "Halve"))
 		{
 			foreach (var sprite in D2D_DestructibleSprite.DestructibleSprites)
 			{
@@ -26,7 +26,7 @@ public class D2D_DemoGUI : MonoBehaviour
 			}
 		}
 
-		if (GUI.Button(m_blurRect1, "Blur"))
+		if (GUI.Button(blurRect, "Blur"))
 		{
 			foreach (var sprite in D2D_DestructibleSprite.DestructibleSprites)
 			{
@@ -34,7 +34,7 @@ public class D2D_DemoGUI : MonoBehaviour
 			}
 		}
 
-		if (GUI.Button(m_sharpnessRect1, "Sharpness"))
+		if (GUI.Button(sharpnessRect, "Sharpness"))
 		{
 			foreach (var sprite in D2D_DestructibleSprite.DestructibleSprites)
 			{
