@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour, IStoreListener
 		string val = string.Empty; 
 		for (int i=0; i<plines.Length; i++) {
 			if (plines[i].Contains(pTag)) {
-				return val = GetTag (plines [i], pTag);
+				return GetTag (plines [i], pTag);
 			}
 		}
 		return val;
