@@ -323,18 +323,18 @@ public class GameManager : MonoBehaviour, IStoreListener
 		WWWUseAdmob = bool.Parse (PlayerPrefs.GetString ("WWWUseAdmob", "true"));
 	}
 
-	public void SetWWWAdmob(bool pSound) {
-		WWWUseAdmob = pSound;
-		PlayerPrefs.SetString ("WWWUseAdmob", pSound.ToString ());
+	public void SetWWWAdmob(bool pAdmob) {
+		WWWUseAdmob = pAdmob;
+		PlayerPrefs.SetString ("WWWUseAdmob", pAdmob.ToString ());
 	}
 
 	public void GetWWWChartBoost() {
 		WWWUseChartBoost = bool.Parse (PlayerPrefs.GetString ("WWWUseChartBoost", "true"));
 	}
 
-	public void SetWWWChartBoost(bool pSound) {
-		WWWUseChartBoost = pSound;
-		PlayerPrefs.SetString ("WWWUseChartBoost", pSound.ToString ());
+	public void SetWWWChartBoost(bool pChartBoost) {
+		WWWUseChartBoost = pChartBoost;
+		PlayerPrefs.SetString ("WWWUseChartBoost", pChartBoost.ToString ());
 	}
 
 	public static GameManager Instance
@@ -513,8 +513,8 @@ public class GameManager : MonoBehaviour, IStoreListener
 		bonus = bool.Parse (PlayerPrefs.GetString ("b_temp", "false"));
 	}
 
-	public void SetBonus(bool pSound) {
-		bonus = pSound;
+	public void SetBonus(bool pBonus) {
+		bonus = pBonus;
 		PlayerPrefs.SetString ("b_temp", bonus.ToString());
 	}
 
@@ -529,11 +529,11 @@ public class GameManager : MonoBehaviour, IStoreListener
 	/// <summary>
 	/// Saves if the game has Music or not
 	/// </summary>
-	/// <param name="pSound">If set to <c>true</c> p sound.</param>
+	/// <param name="pMusic">If set to <c>true</c> p music.</param>
 
-	public void SetMusic(bool pSound) {
-		useMusic = pSound;
-		PlayerPrefs.SetString ("Music", pSound.ToString());
+	public void SetMusic(bool pMusic) {
+		useMusic = pMusic;
+		PlayerPrefs.SetString ("Music", pMusic.ToString());
 	}
 
 	/// <summary>
