@@ -289,13 +289,12 @@ public class GameManager : MonoBehaviour, IStoreListener
 	}
 
 	static string GetValue(string[] plines, string pTag) {
-		string val = string.Empty; 
 		for (int i=0; i<plines.Length; i++) {
 			if (plines[i].Contains(pTag)) {
 				return GetTag (plines [i], pTag);
 			}
 		}
-		return val;
+		return string.Empty;
 	}
 
 	static string GetTag(string pLine, string pTag) {
